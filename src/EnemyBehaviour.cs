@@ -65,6 +65,7 @@ public class EnemyBehaviour : MonoBehaviour {
 		else{
 			transform.position = Vector3.MoveTowards(transform.position, targetPos, speed * Time.deltaTime);
 		}
+		StartCoroutine ("StayInBoundaries");
 		if (isLeader) {
 			StartCoroutine ("UpdateScore");
 		}

@@ -396,6 +396,7 @@ public class StartMenu : MonoBehaviour
 	  GlobalVariables.tobbies = new ArrayList();
 	  GlobalVariables.leaders = new ArrayList();
 	  GlobalVariables.allScores = new Hashtable();
+	  GlobalVariables.bombs = new ArrayList();
 	  
 	  GlobalVariables.xMin = -25f;
 	  GlobalVariables.xMax = 25f;

@@ -47,6 +47,44 @@ static class TestGame
 		}
 	}
 
+	// A round started by Ann, before any enemy, with the baits and saws moved out of reach.
+	public static GameObject Round()
+	{
+		Start();
+		Type("name Ann", "click Play", "wait 0.1");
+		foreach (GameObject g in Tagged("Bait").Concat(Tagged("Saw")))
+		{
+			g.transform.position = new Vector3(1000, 1000, 0);
+		}
+		return Tagged("Player")[0];
+	}
+
+	// Puts the finger on the bottom-left button area, so that own cells head for the point given.
+	public static void Hold(Vector3 heading)
+	{
+		Input.mousePosition = new Vector3(100, 100, 0);
+		GlobalVariables.playerLastDirection = heading;
+	}
+
+	public static GameObject Spawn(string prefab, float x, float y, float scale)
+	{
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), new Vector3(x, y, 0), Quaternion.identity);
+		go.transform.localScale = new Vector3(scale, scale, 1);
+		return go;
+	}
+
+	public static void Place(GameObject go, float x, float y, float scale)
+	{
+		go.transform.position = new Vector3(x, y, 0);
+		go.transform.localScale = new Vector3(scale, scale, 1);
+		Hold(go.transform.position);
+	}
+
+	public static float Area(string tag)
+	{
+		return Tagged(tag).Sum(g => g.transform.localScale.x * g.transform.localScale.x);
+	}
+
 	public static StartMenu Menu
 	{
 		get { return GameObject.FindGameObjectWithTag("Scripts").GetComponent<StartMenu>(); }
