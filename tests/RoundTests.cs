@@ -160,14 +160,16 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void EnemiesSplitToAttackKeepTheirScoreAndPassOnTheLead()
+	public void EnemiesStayInsideSplitToAttackKeepTheirScoreAndPassOnTheLead()
 	{
 		GameObject cell = TestGame.Round();
 		TestGame.Place(cell, 0, 0, 0.5f);
 		GameObject rex = TestGame.Spawn("Enemy", 2.5f, 0, 1f);
 		rex.name = "Rex";
 		rex.GetComponent<EnemyBehaviour>().IsLeader = true;
+		GameObject stray = TestGame.Spawn("Enemy", 40, 30, 0.5f);
 		TestGame.Type("wait 0.1");
+		Assert.True(stray.transform.position.x < GlobalVariables.xMax + 0.5f && stray.transform.position.y < GlobalVariables.yMax + 0.5f);
 		Assert.Equal(2, TestGame.Tagged("Enemy").Count(e => e.name == "Rex"));
 		TestGame.Type("wait 0.4");
 		Assert.True(GlobalVariables.allScores.ContainsKey("Rex"));

@@ -48,15 +48,20 @@ static class TestGame
 	}
 
 	// A round started by Ann, before any enemy, with the baits and saws moved out of reach.
-	public static GameObject Round()
+	public static GameObject Round(string prefsPath = null)
 	{
-		Start();
+		Start(prefsPath);
 		Type("name Ann", "click Play", "wait 0.1");
+		ClearField();
+		return Tagged("Player")[0];
+	}
+
+	public static void ClearField()
+	{
 		foreach (GameObject g in Tagged("Bait").Concat(Tagged("Saw")))
 		{
 			g.transform.position = new Vector3(1000, 1000, 0);
 		}
-		return Tagged("Player")[0];
 	}
 
 	// Puts the finger on the bottom-left button area, so that own cells head for the point given.
