@@ -10,7 +10,7 @@ namespace UnityEngine
 	// An orthographic camera on an 800 x 480 screen whose origin is bottom-left.
 	public class Camera : Behaviour
 	{
-		public const float screenWidth = 800, screenHeight = 480;
+		const float screenWidth = 800, screenHeight = 480;
 		public float orthographicSize = 5;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float nearClipPlane = 0.3f;
