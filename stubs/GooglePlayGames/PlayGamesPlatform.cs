@@ -13,11 +13,6 @@ namespace GooglePlayGames
 		readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
 		readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
-		public static PlayGamesPlatform Instance
-		{
-			get { return instance; }
-		}
-
 		public static PlayGamesPlatform Activate()
 		{
 			Social.Active = instance;
