@@ -19,6 +19,7 @@ public class EnemyBehaviour : MonoBehaviour {
 	private bool isLimitSplitFinished;
 
 	private int score;
+	private int cnt;
 
 	public bool IsLeader {
 		get { return isLeader; }
@@ -29,7 +30,7 @@ public class EnemyBehaviour : MonoBehaviour {
 	void Start () {
 		isLimitSplitFinished = true;
 		normalSpeed = CalcSpeed (transform.localScale.x);
-		timerSubtract = Time.deltaTime * GlobalVariables.SplitTimeCoeffient;
+		timerSubtract = Time.fixedDeltaTime * GlobalVariables.SplitTimeCoeffient;
 		targetPos = SelectRandomPoint();
 		gameObject.GetComponentInChildren<TextMesh> ().text = name;
 		GlobalVariables.allPlayers.Add (this.gameObject);
@@ -78,7 +79,7 @@ public class EnemyBehaviour : MonoBehaviour {
 	IEnumerator LimitSplit(){
 		yield return null;
 		isLimitSplitFinished=false;
-		int cnt = 0;
+		cnt = 0;
 		foreach (GameObject p in GlobalVariables.allPlayers) {
 			if (p.tag.Equals ("Enemy") && p.gameObject.name.Equals (this.gameObject.name)) {
 				cnt++;
@@ -103,7 +104,7 @@ public class EnemyBehaviour : MonoBehaviour {
 				if (dist < ownRadius + distRadius + 2) {
 					var distVector = new Vector3 (p.transform.position.x - transform.position.x, p.transform.position.y - transform.position.y, 0);
 					if (ownRadius > distRadius) {
-						targetPos = -2f * distVector; 
+						targetPos = transform.position - 2f * distVector; 
 						break;
 					} else if (ownRadius * ownRadius *1.0f *2.3 < distRadius * distRadius && ownRadius * ownRadius > distRadius * distRadius / 5 && isOK2Split) {
 						Split (p.transform.position + distVector);
@@ -118,8 +119,8 @@ public class EnemyBehaviour : MonoBehaviour {
 				Vector3 posLeader = p.GetComponent<EnemyBehaviour> ().transform.position;
 				Transform leader = p.GetComponent<EnemyBehaviour> ().transform;
 				float angle = Vector3.Angle(targetPosLeader, new Vector3 (1, 0, 0));
-				float x = targetPosLeader.x + (this.transform.localScale.x * 2 + leader.localScale.x) * Mathf.Sin (angle);
-				float y = targetPosLeader.y + (this.transform.localScale.y * 2 + leader.localScale.y) * Mathf.Cos (angle);
+				float x = targetPosLeader.x + (this.transform.localScale.x * 2 + leader.localScale.x) * Mathf.Sin (angle * Mathf.Deg2Rad);
+				float y = targetPosLeader.y + (this.transform.localScale.y * 2 + leader.localScale.y) * Mathf.Cos (angle * Mathf.Deg2Rad);
 				targetPos = new Vector3 (x, y,0);
 				if (reuniteTimer <= 0 && p.GetComponent<EnemyBehaviour> ().reuniteTimer <= 0) {
 					targetPos = targetPosLeader;
@@ -135,7 +136,7 @@ public class EnemyBehaviour : MonoBehaviour {
 			dist = Vector3.Distance (transform.position, b.transform.position);
 			if (dist < transform.localScale.x / 2 + b.transform.localScale.x ) {
 				var distVector2 = new Vector3 (b.transform.position.x - transform.position.x, b.transform.position.y - transform.position.y, 0);
-				targetPos = -2 * distVector2;
+				targetPos = transform.position - 2 * distVector2;
 				new WaitForSeconds(0.3f);
 				break;
 			}
@@ -236,9 +237,10 @@ public class EnemyBehaviour : MonoBehaviour {
 		gameObject.transform.localScale = newScale;
 		int divCnt = Mathf.FloorToInt(newRadius * newRadius / (GlobalVariables.PlayerInitialRadius * GlobalVariables.PlayerInitialRadius));
 		float newElemRadius = GlobalVariables.PlayerInitialRadius/2;
-		if (divCnt > 4) {
-			newElemRadius = Mathf.Sqrt(newRadius*newRadius / 4);
-			divCnt = 4;
+		int maxNew = Mathf.Min (4, GlobalVariables.MaxEnemyCount - cnt);
+		if (divCnt > maxNew) {
+			newElemRadius = Mathf.Sqrt(newRadius*newRadius / maxNew);
+			divCnt = maxNew;
 		}
 		var divScale = new Vector3 (newElemRadius * 2, newElemRadius * 2, 1);
 		for (int i = 0; i < divCnt; i++) {

@@ -75,10 +75,11 @@ public class PlayerDivide : MonoBehaviour {
         float initialRadius = GlobalVariables.PlayerInitialRadius;
 
         // Here this object radius set to initial radius instead diving to 2
-        if (howMany > 8)
+        int maxNew = Mathf.Min(8, GlobalVariables.MaxPlayerCount - GlobalVariables.myPlayers.Count);
+        if (howMany > maxNew)
         {
-            initialRadius = Mathf.Sqrt(newRadius * newRadius / 8);
-            howMany = 8;
+            initialRadius = Mathf.Sqrt(newRadius * newRadius / maxNew);
+            howMany = maxNew;
         }
         Vector3 initialScale = new Vector3(initialRadius * 2, initialRadius * 2, 1);
 

@@ -22,7 +22,7 @@ public class PlayerMovement : MonoBehaviour {
         normalSpeed = gameObject.GetComponent<PlayerDivide>().CalcSpeed(transform.localScale.x);
         
         // svera svera yavasliyor. Bu +1 eklemek icinden.
-        timerSubtract = Time.deltaTime * GlobalVariables.SplitTimeCoeffient;
+        timerSubtract = Time.fixedDeltaTime * GlobalVariables.SplitTimeCoeffient;
 
         Add2MyPlayers();
 

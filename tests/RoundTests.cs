@@ -133,7 +133,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void ASawBurstsABigCellIntoNineAndABigEnemyIntoFive()
+	public void ASawBurstsABigCellIntoNineOrUpToSixteenAndABigEnemyUpToFour()
 	{
 		GameObject cell = TestGame.Round();
 		GameObject[] saws = TestGame.Tagged("Saw");
@@ -150,12 +150,23 @@ public class RoundTests
 		Assert.DoesNotContain(saws[1], TestGame.Tagged("Saw"));
 		Assert.Equal(4f, TestGame.Area("Player"), 2);
 
+		for (int i = 0; i < 6; i++)
+		{
+			Generate.CreatePlayer(GlobalVariables.playerColor, new Vector3(-20, 3 * i, 0), new Vector3(0.3f, 0.3f, 1));
+		}
+		TestGame.Type("wait 0.04");
+		float area = TestGame.Area("Player");
+		saws[3].transform.position = cell.transform.position;
+		TestGame.Type("wait 0.06");
+		Assert.Equal(16, TestGame.Tagged("Player").Length);
+		Assert.Equal(area, TestGame.Area("Player"), 2);
+
 		GameObject rex = TestGame.Spawn("Enemy", 20, 10, 1.5f);
 		rex.name = "Rex";
 		TestGame.Type("wait 0.06");
 		saws[2].transform.position = rex.transform.position;
 		TestGame.Type("wait 0.06");
-		Assert.Equal(5, TestGame.Tagged("Enemy").Count(e => e.name == "Rex"));
+		Assert.Equal(4, TestGame.Tagged("Enemy").Count(e => e.name == "Rex"));
 		Assert.DoesNotContain(saws[2], TestGame.Tagged("Saw"));
 	}
 
@@ -179,6 +190,24 @@ public class RoundTests
 		GameObject heir = Assert.Single(TestGame.Tagged("Enemy"), e => e.name == "Rex");
 		Assert.True(heir.GetComponent<EnemyBehaviour>().IsLeader);
 		Assert.Contains(heir, GlobalVariables.leaders.Cast<GameObject>());
+	}
+
+	[Fact]
+	public void EnemiesFleeFromABiggerCellAndFromABomb()
+	{
+		GameObject cell = TestGame.Round();
+		TestGame.Place(cell, -9, 0, 1f);
+		GameObject[] bombs = TestGame.Tagged("Bomb");
+		foreach (GameObject b in bombs)
+		{
+			b.transform.position = new Vector3(1000, 1000, 0);
+		}
+		bombs[0].transform.position = new Vector3(-9.8f, 10, 0);
+		GameObject shy = TestGame.Spawn("Enemy", -10, 0, 0.5f);
+		GameObject wary = TestGame.Spawn("Enemy", -11, 10, 1f);
+		TestGame.Type("wait 0.1");
+		Assert.True(shy.transform.position.x < -10.1f);
+		Assert.True(wary.transform.position.x < -11.1f);
 	}
 
 	[Fact]

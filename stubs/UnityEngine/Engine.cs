@@ -261,6 +261,12 @@ namespace UnityEngine
 			get { return 0.02f; }
 		}
 
+		// One physics step: FixedUpdate runs once a frame here.
+		public static float fixedDeltaTime
+		{
+			get { return deltaTime; }
+		}
+
 		public static float time
 		{
 			get { return frameCount * deltaTime; }
