@@ -197,12 +197,7 @@ public class RoundTests
 	{
 		GameObject cell = TestGame.Round();
 		TestGame.Place(cell, -9, 0, 1f);
-		GameObject[] bombs = TestGame.Tagged("Bomb");
-		foreach (GameObject b in bombs)
-		{
-			b.transform.position = new Vector3(1000, 1000, 0);
-		}
-		bombs[0].transform.position = new Vector3(-9.8f, 10, 0);
+		TestGame.Tagged("Bomb")[0].transform.position = new Vector3(-9.8f, 10, 0);
 		GameObject shy = TestGame.Spawn("Enemy", -10, 0, 0.5f);
 		GameObject wary = TestGame.Spawn("Enemy", -11, 10, 1f);
 		TestGame.Type("wait 0.1");

@@ -47,7 +47,7 @@ static class TestGame
 		}
 	}
 
-	// A round started by Ann, before any enemy, with the baits and saws moved out of reach.
+	// A round started by Ann, before any enemy, with the baits, saws and bombs moved out of reach.
 	public static GameObject Round(string prefsPath = null)
 	{
 		Start(prefsPath);
@@ -58,7 +58,7 @@ static class TestGame
 
 	public static void ClearField()
 	{
-		foreach (GameObject g in Tagged("Bait").Concat(Tagged("Saw")))
+		foreach (GameObject g in Tagged("Bait").Concat(Tagged("Saw")).Concat(Tagged("Bomb")))
 		{
 			g.transform.position = new Vector3(1000, 1000, 0);
 		}
