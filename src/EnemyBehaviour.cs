@@ -99,17 +99,17 @@ public class EnemyBehaviour : MonoBehaviour {
 		foreach (GameObject p in GlobalVariables.allPlayers) {
 			dist = Vector3.Distance (transform.position, p.transform.position);
 			if (!p.Equals (this.gameObject) && !p.name.Equals (gameObject.name)) {
-				ownRadius = p.transform.localScale.x;
-				distRadius = transform.localScale.x;
-				if (dist < ownRadius + distRadius + 2) {
+				distRadius = p.transform.localScale.x;
+				ownRadius = transform.localScale.x;
+				if (dist < distRadius + ownRadius + 2) {
 					var distVector = new Vector3 (p.transform.position.x - transform.position.x, p.transform.position.y - transform.position.y, 0);
-					if (ownRadius > distRadius) {
+					if (distRadius > ownRadius) {
 						targetPos = transform.position - 2f * distVector; 
 						break;
-					} else if (ownRadius * ownRadius *1.0f *2.3 < distRadius * distRadius && ownRadius * ownRadius > distRadius * distRadius / 5 && isOK2Split) {
+					} else if (distRadius * distRadius *2.3 < ownRadius * ownRadius && distRadius * distRadius > ownRadius * ownRadius / 5 && isOK2Split) {
 						Split (p.transform.position + distVector);
 						break;
-					} else if (ownRadius * ownRadius * 13 / 10 < distRadius * distRadius && dist < ownRadius * 3 + distRadius) {
+					} else if (distRadius * distRadius * 13 / 10 < ownRadius * ownRadius && dist < distRadius * 3 + ownRadius) {
 						targetPos = p.transform.position;
 						break;
 					}
@@ -256,9 +256,9 @@ public class EnemyBehaviour : MonoBehaviour {
 
 
 	void increaseScale(float initialRadius, float eatRadius){
-		float area = Mathf.Sqrt ( (eatRadius * eatRadius) + (initialRadius * initialRadius)) * 2;
-		gameObject.transform.localScale = new Vector3 (area, area, 1);
-		normalSpeed = CalcSpeed (area);
+		float diameter = Mathf.Sqrt ( (eatRadius * eatRadius) + (initialRadius * initialRadius)) * 2;
+		gameObject.transform.localScale = new Vector3 (diameter, diameter, 1);
+		normalSpeed = CalcSpeed (diameter);
 	}
 
 	private Vector3 SelectRandomPoint(){

@@ -107,9 +107,9 @@ public class PlayerCollision : MonoBehaviour {
 
     void increaseScale(float initialRadius, float eatRadius)
     {
-        float rad = Mathf.Sqrt(eatRadius * eatRadius + initialRadius * initialRadius) * 2;
-        gameObject.transform.localScale = new Vector3(rad, rad, 1);
-        gameObject.GetComponent<PlayerMovement>().SetNormalSpeed(gameObject.GetComponent<PlayerDivide>().CalcSpeed(rad));
+        float diameter = Mathf.Sqrt(eatRadius * eatRadius + initialRadius * initialRadius) * 2;
+        gameObject.transform.localScale = new Vector3(diameter, diameter, 1);
+        gameObject.GetComponent<PlayerMovement>().SetNormalSpeed(gameObject.GetComponent<PlayerDivide>().CalcSpeed(diameter));
     }
 
     
