@@ -116,7 +116,6 @@ public class EnemyBehaviour : MonoBehaviour {
 				}
 			} else if (!IsLeader && p.tag.Equals("Enemy") && p.gameObject.name.Equals(this.gameObject.name) && p.GetComponent<EnemyBehaviour>().IsLeader) {
 				Vector3 targetPosLeader = p.GetComponent<EnemyBehaviour> ().targetPos;
-				Vector3 posLeader = p.GetComponent<EnemyBehaviour> ().transform.position;
 				Transform leader = p.GetComponent<EnemyBehaviour> ().transform;
 				float angle = Vector3.Angle(targetPosLeader, new Vector3 (1, 0, 0));
 				float x = targetPosLeader.x + (this.transform.localScale.x * 2 + leader.localScale.x) * Mathf.Sin (angle * Mathf.Deg2Rad);
@@ -126,8 +125,7 @@ public class EnemyBehaviour : MonoBehaviour {
 					targetPos = targetPosLeader;
 				}
 				if (targetPos.x < GlobalVariables.xMin || targetPos.x > GlobalVariables.xMax || targetPos.y < GlobalVariables.yMin || targetPos.y > GlobalVariables.yMax) {
-					Vector3 posNew = SelectRandomPoint ();
-					p.GetComponent<EnemyBehaviour> ().targetPos = posNew;
+					p.GetComponent<EnemyBehaviour> ().targetPos = SelectRandomPoint ();
 				}
 				break;
 			}
@@ -262,13 +260,11 @@ public class EnemyBehaviour : MonoBehaviour {
 	}
 
 	private Vector3 SelectRandomPoint(){
-		Vector3 posNew = new Vector3 (2 * GlobalVariables.xMax * (Random.value - 0.5f), 2 * GlobalVariables.yMax * (Random.value - 0.5f), 0);
-		return posNew;
+		return new Vector3 (2 * GlobalVariables.xMax * (Random.value - 0.5f), 2 * GlobalVariables.yMax * (Random.value - 0.5f), 0);
 	}
 
 	public float CalcSpeed(float d){
-		float sp = GlobalVariables.PlayerInitialSpeed;
-		return sp * Mathf.Sqrt (0.1f / ((d * 2) / 3));
+		return GlobalVariables.PlayerInitialSpeed * Mathf.Sqrt (0.1f / ((d * 2) / 3));
 	}
 
 	public void SawCollide(){

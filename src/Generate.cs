@@ -42,7 +42,6 @@ public class Generate : MonoBehaviour {
 	IEnumerator CreateEnemy(){
 		yield return null;
 		if(GlobalVariables.allPlayers.Count < GlobalVariables.maxElemantCount){
-			int cnt = GlobalVariables.maxElemantCount - GlobalVariables.allPlayers.Count;
 			for(int i = 0; i < 2; i++){
 				GameObject player = (GameObject)GlobalVariables.myPlayers [0]; 
 				float playerRadius = player.transform.localScale.x/2;
@@ -55,12 +54,9 @@ public class Generate : MonoBehaviour {
 					dist = Vector3.Distance (posNew, player.transform.position);
 				}
 				var en = CreateEnemy (posNew);
-				var color = colors [Random.Range (0, 6)];
-				en.GetComponent<SpriteRenderer> ().color = color;
+				en.GetComponent<SpriteRenderer> ().color = colors [Random.Range (0, 6)];
 				en.transform.localScale = sc;
-				var no = Names.names.Length;
-				string nme = Names.names [Random.Range (0, no)];
-				en.name = nme;
+				en.name = Names.names [Random.Range (0, Names.names.Length)];
 				en.GetComponent<EnemyBehaviour> ().IsLeader = true;
 
 			}
@@ -99,13 +95,12 @@ public class Generate : MonoBehaviour {
 	}
 
 	private Vector3 SelectRandomPoint(){
-		Vector3 posNew = new Vector3 (2 * GlobalVariables.xMax * (Random.value - 0.5f), 2 * GlobalVariables.yMax * (Random.value - 0.5f), 0);
-		return posNew;
+		return new Vector3 (2 * GlobalVariables.xMax * (Random.value - 0.5f), 2 * GlobalVariables.yMax * (Random.value - 0.5f), 0);
 	}
 
 
 	public static GameObject CreateFirstPlayer(){
-		string cl = pColors [Random.Range (0, 4)];
+		string cl = pColors [Random.Range (0, pColors.Length)];
 		Vector3 posNew = new Vector3 (2 * GlobalVariables.xMax * (Random.value - 0.5f), 2 * GlobalVariables.yMax * (Random.value - 0.5f), 0);
 		GlobalVariables.playerColor = cl;
 		return (GameObject) Instantiate(Resources.Load("Player"+cl), posNew, Quaternion.identity);
@@ -143,8 +138,7 @@ public class Generate : MonoBehaviour {
 	}
 
 	public static GameObject CreateEnemy(Vector3 pos){
-		GameObject e = (GameObject) Instantiate(Resources.Load("Enemy"), pos, Quaternion.identity);
-		return e;
+		return (GameObject) Instantiate(Resources.Load("Enemy"), pos, Quaternion.identity);
 	}
 
 	void OnDestroy(){
