@@ -7,7 +7,7 @@ public class CameraFollow : MonoBehaviour {
 	public float interpVelocity;
 	public float minDistance;
 	public float followDistance;
-	private float maxPlayerSize;
+	private float playerSize;
 	private Vector3 targetPos;
 
 	private Camera cam;
@@ -33,7 +33,7 @@ public class CameraFollow : MonoBehaviour {
 		playerCnt = GlobalVariables.myPlayers.Count;
 		if (playerCnt > 0) {
 			GameObject player = (GameObject)GlobalVariables.myPlayers [0];
-			maxPlayerSize = player.transform.localScale.x;
+			playerSize = player.transform.localScale.x;
 			Vector3 posNoZ = player.transform.position;
 			Vector3 posNoZ2 = transform.position;
 			posNoZ2.z = posNoZ.z;
@@ -47,7 +47,7 @@ public class CameraFollow : MonoBehaviour {
 	IEnumerator ChangeCamSize(){
 		yield return null;
 
-		cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, maxPlayerSize *2 + 4f, 0.1f);
+		cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, playerSize *2 + 4f, 0.1f);
 		GlobalVariables.camOrthSize = cam.orthographicSize;
 		GlobalVariables.camRect = cam.rect;
 
@@ -55,8 +55,8 @@ public class CameraFollow : MonoBehaviour {
 
 	bool isVisible(GameObject obj){
 		var planes = GeometryUtility.CalculateFrustumPlanes (cam);
-		var point = obj.GetComponent<Collider2D> ();
-		if (GeometryUtility.TestPlanesAABB (planes, point.bounds)) {
+		var col = obj.GetComponent<Collider2D> ();
+		if (GeometryUtility.TestPlanesAABB (planes, col.bounds)) {
 			return true;
 		}
 		return false;
